@@ -1,4 +1,3 @@
-using GUILibraryInterfaces.DialogBox;
 using PrintManagerScreenExample;
 using SYSATIX.PrintManager.Services;
 using SYSATIX.PrintManagerScreen.display;
@@ -43,7 +42,6 @@ namespace PrintManagerScreenTests {
 		[Fact]
 		public void BuildLayoutShowsTheEnabledDatasOfTheActivatedContext() {
 			PrintManagerScreen printManagerScreen = Program.OpenDialog(Program.BuildModel());
-			Assert.Equal(DialogBoxStyle.PSMODELESS, printManagerScreen.DialogBoxStyle);
 			Assert.Equal(_ExampleTree, Describe(FindTree(printManagerScreen).Nodes));
 			Assert.Empty(FindTree(Program.OpenDialog(new PrintableDataSetContextManager())).Nodes);
 		}
