@@ -126,7 +126,21 @@ namespace SYSATIX.PrintManagerScreen.display {
 		}
 
 		protected void ReleasePrintableDatasTreeView() {
+			_ReleasePrintableDataTreeViewNodes(printableDatasTreeView.Nodes);
 			printableDatasTreeView.Nodes.Clear();
+		}
+
+		/// <summary>
+		/// Detaches each node's handler from its element, so a cleared node no longer follows the model.
+		/// </summary>
+		protected static void _ReleasePrintableDataTreeViewNodes(TreeNodeCollection treeNodes) {
+			foreach (TreeNode treeNode in treeNodes) {
+				PrintableDatasTreeViewNodeData printableDatasTreeViewNodeData = (PrintableDatasTreeViewNodeData)treeNode.Tag;
+				printableDatasTreeViewNodeData.MyPrintableDataElement.selectedStateChangedEvent -= new PrintableDataElement.SelectedStateChangedHandler(
+					printableDatasTreeViewNodeData.UpdateTreeNodeFromPrintableDataElementSelectedState
+				);
+				_ReleasePrintableDataTreeViewNodes(treeNode.Nodes);
+			}
 		}
 
 		protected static TreeNode _BuildPrintableDataSetTreeViewNodes(
@@ -174,7 +188,7 @@ namespace SYSATIX.PrintManagerScreen.display {
 				// TreeView, so no user-driven selection change results.
 				printableElementTreeNode.Checked = printableDataElement.IsSelected;
 				// The node keeps the model in sync: when the element's selection changes
-				// elsewhere, its tick is updated. Clearing the tree does not remove this handler.
+				// elsewhere, its tick is updated. Releasing the tree removes this handler.
 				printableDataElement.selectedStateChangedEvent += new PrintableDataElement.SelectedStateChangedHandler(
 					printableDatasTreeViewNodeData.UpdateTreeNodeFromPrintableDataElementSelectedState
 				);

@@ -79,12 +79,17 @@ namespace PrintManagerScreenTests {
 
 		[Fact]
 		public void DestroyLayoutEmptiesTheTreeAndBuildLayoutBuildsItAgainOnce() {
-			PrintManagerScreen printManagerScreen = Program.OpenDialog(Program.BuildModel());
+			PrintableDataSetContextManager printableDataSetContextManager = Program.BuildModel();
+			PrintableDataElement lines = printableDataSetContextManager.ActivatedContext.RootPrintableDataSetList[0].RootPrintableDataElement.Childs[1];
+			PrintManagerScreen printManagerScreen = Program.OpenDialog(printableDataSetContextManager);
 			TreeView treeView = FindTree(printManagerScreen);
+			TreeNode oldLinesNode = treeView.Nodes[0].Nodes[1];
 			printManagerScreen.DestroyLayout();
 			Assert.Empty(treeView.Nodes);
 			printManagerScreen.BuildLayout(string.Empty);
 			Assert.Equal(_ExampleTree, Describe(treeView.Nodes));
+			lines.IsSelected = false;
+			Assert.True(oldLinesNode.Checked);
 		}
 	}
 }
