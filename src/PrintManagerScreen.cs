@@ -193,7 +193,7 @@ namespace SYSATIX.PrintManagerScreen.display {
 					printableDatasTreeViewNodeData.UpdateTreeNodeFromPrintableDataElementSelectedState
 				);
 
-				TreeNode childPrintableDataSetTreeNode;
+				TreeNode childPrintableElementTreeNode;
 				IList<PrintableDataElement> childElementList = printableDataElement.Childs;
 				int childElementListCount = childElementList.Count;
 				for (int i = 0; i < childElementListCount; i++) {
@@ -204,11 +204,11 @@ namespace SYSATIX.PrintManagerScreen.display {
 						printableDataElementChild.IsEnabled &&
 						printableDataElementChild.Owner.HasPrintableDatas
 					) {
-						childPrintableDataSetTreeNode = _BuildPrintableDataTreeViewNodes(
+						childPrintableElementTreeNode = _BuildPrintableDataTreeViewNodes(
 							printableDataElementChild
 						);
-						if (childPrintableDataSetTreeNode != null) {
-							printableElementTreeNode.Nodes.Add(childPrintableDataSetTreeNode);
+						if (childPrintableElementTreeNode != null) {
+							printableElementTreeNode.Nodes.Add(childPrintableElementTreeNode);
 						}
 					}
 				}
