@@ -9,7 +9,7 @@ using Xunit;
 namespace PrintManagerScreenTests {
 
 	/// <summary>
-	/// The jobs of ../shared/JOBS.md, on the dialog as the example opens it.
+	/// The jobs of the dialog, tested on the dialog as the example opens it.
 	/// </summary>
 	public class JobTests {
 
